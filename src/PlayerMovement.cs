@@ -105,11 +105,11 @@ public class PlayerMovement : MonoBehaviour
         {
             // Input angle plus camera yaw: stick straight right (x 1, z 0) with the camera at 90
             // degrees gives 180.
-            var Θ = Mathf.Atan2(movement.x, movement.z) * Mathf.Rad2Deg + cam.eulerAngles.y;
+            var targetAngle = Mathf.Atan2(movement.x, movement.z) * Mathf.Rad2Deg + cam.eulerAngles.y;
 
-            transform.rotation = Quaternion.Euler(0.0f, Mathf.SmoothDampAngle(transform.eulerAngles.y, Θ, ref turnVelocity, turnTime), 0.0f);
+            transform.rotation = Quaternion.Euler(0.0f, Mathf.SmoothDampAngle(transform.eulerAngles.y, targetAngle, ref turnVelocity, turnTime), 0.0f);
 
-            move = (Quaternion.Euler(0.0f, Θ, 0.0f) * Vector3.forward).normalized;
+            move = (Quaternion.Euler(0.0f, targetAngle, 0.0f) * Vector3.forward).normalized;
         }
 
         // Sprint multiplies speed only while input is not backward (z >= 0), and time scaling
